@@ -1,0 +1,6 @@
+namespace UWDBootstrapper_Common
+{
+    public class SelectableFeatureExe : SelectableFeature
+    {
+    }
+}

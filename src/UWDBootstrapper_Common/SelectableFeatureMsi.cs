@@ -1,0 +1,6 @@
+namespace UWDBootstrapper_Common
+{
+    public class SelectableFeatureMsi : SelectableFeature
+    {
+    }
+}

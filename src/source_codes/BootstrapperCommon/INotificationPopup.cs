@@ -1,0 +1,9 @@
+namespace UWDBootstrapper_Common
+{
+    public interface INotificationPopup
+    {
+        NotificationResults NotificationResult { get; }
+        void Close();
+        bool? ShowDialog();
+    }
+}

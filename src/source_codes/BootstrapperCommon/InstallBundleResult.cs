@@ -1,0 +1,12 @@
+namespace UWDBootstrapper_Common
+{
+    public enum InstallBundleResult
+    {
+        Success,
+        Failed,
+        Help,
+        Blocked,
+        Cancelled,
+        Unknown
+    }
+}

@@ -1,0 +1,7 @@
+namespace UWDBootstrapper_Common.InstalledPackages
+{
+    public interface IInstalledPackage
+    {
+        string PackageId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace UWDBootstrapper_Common
+{
+    public enum NotificationImages
+    {
+        None,
+        Hand,
+        Error,
+        Question,
+        Exclamation,
+        Warning,
+        Asterisk,
+        Information
+    }
+}

@@ -1,0 +1,10 @@
+namespace UWDBootstrapper_Common
+{
+    public enum PackageInstallResult
+    {
+        Success,
+        Failure,
+        RebootRequired,
+        CleanUninstallFailed
+    }
+}

@@ -1,0 +1,10 @@
+namespace UWDBootstrapper_Common
+{
+    public enum SelectableFeatureType
+    {
+        Unknown,
+        INF,
+        MSI,
+        EXE
+    }
+}
