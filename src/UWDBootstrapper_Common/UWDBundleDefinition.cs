@@ -49,7 +49,7 @@ namespace UWDBootstrapper_Common
             ParseBlockExtensions(xmlDocWrapper);
             ParseCustomBurnVariables(xmlDocWrapper);
             ParseSelectableFeatures(xmlDocWrapper);
-            if (m_componentSelectionMode == ComponentSelectionMode.SelectInstallationMode)
+            if (m_componentSelectionMode == ComponentSelectionMode.INSTALLATION_MODE)
             {
                 ParseInstallationModes(xmlDocWrapper);
             }

@@ -1,3 +1,4 @@
+using CommonUtils.OsDebugLog;
 using CommonUtils.OsFiles;
 using CommonUtils.OsFiles.XmlDocumentWrapper;
 using CommonUtils.OsRegistry;
