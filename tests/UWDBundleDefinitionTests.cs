@@ -1,5 +1,7 @@
 using CommonUtils.OsFiles.XmlDocumentWrapper;
 using System;
+using System.Collections.Generic;
+using System.IO;
 using UWDBootstrapper_Common.Localization;
 using Xunit;
 
@@ -63,6 +65,68 @@ namespace UWDBootstrapper_Common.Tests
             Assert.Equal(new[] { "Driver", "Panel" }, typical.Features.Keys);
             Assert.False(typical.Features["Driver"].Optional);
             Assert.True(typical.Features["Panel"].Optional);
+        }
+
+        [Fact]
+        public void InfFilesLieUnderComponentsAndAnExtensionsUnderItsTargetPath()
+        {
+            UWDBundleDefinition definition = Parse(Driver + Feature("Extension", "INF", "Extension='true' TargetPath='Extensions'", "<File SourcePath='extension.inf'/>"));
+            Assert.Equal(Path.Combine("Components", "Driver", "driver.inf"), Assert.Single(((SelectableFeatureInf)definition.SelectableFeatures["Driver"]).Files));
+            SelectableFeatureInfExtension extension = Assert.IsType<SelectableFeatureInfExtension>(definition.SelectableFeatures["Extension"]);
+            Assert.Equal(Path.Combine("Extensions", "extension.inf"), Assert.Single(extension.Files));
+        }
+
+        [Theory]
+        [InlineData("Name='' Description='d' SourcePath='s'")]
+        [InlineData("Name='n' Description='' SourcePath='s'")]
+        [InlineData("Name='n' Description='d' SourcePath=''")]
+        public void AFeatureWithoutNameDescriptionOrSourcePathIsRefused(string attributes)
+        {
+            Assert.Throws<ArgumentNullException>(() => Parse($"<SelectableFeature Id='Panel' Type='MSI' {attributes}/>"));
+        }
+
+        [Theory]
+        [InlineData("CleanUninstallCatPatterns='oem.*'")]
+        [InlineData("CleanUninstallClassGuids='{4d36e968-e325-11ce-bfc1-08002be10318}'")]
+        public void AnInfWithOnlyOneCleanUninstallValueIsRefused(string attribute)
+        {
+            Assert.Throws<Exception>(() => Parse(Feature("Driver", "INF", "Extension='false' " + attribute)));
+        }
+
+        [Fact]
+        public void AnUnknownFeatureTypeIsRefused()
+        {
+            Assert.Throws<Exception>(() => Parse(Feature("Driver", "DLL")));
+        }
+
+        [Fact]
+        public void AModeNamingAMissingFeatureIsRefused()
+        {
+            Assert.Throws<Exception>(() => Parse(Driver, "<InstallationMode Id='Typical'><InstallationModeFeature Id='Panel'/></InstallationMode>"));
+        }
+
+        [Fact]
+        public void ModeFeaturesTakeTheirArchAndMsiFeatures()
+        {
+            UWDBundleDefinition definition = Parse(Driver + Panel, "<InstallationMode Id='Typical'><Arch Name='x64'><InstallationModeFeature Id='Driver'/></Arch>"
+                + "<Arch Name='arm64'><InstallationModeFeature Id='Panel'><MsiFeature>Core</MsiFeature><MsiFeature>Help</MsiFeature></InstallationModeFeature></Arch></InstallationMode>");
+            Dictionary<string, IInstallationModeFeature> features = definition.InstallationModes["Typical"].Features;
+            Assert.Equal("x64", features["Driver"].Architecture);
+            InstallationModeFeatureMsi panel = Assert.IsType<InstallationModeFeatureMsi>(features["Panel"]);
+            Assert.Equal("arm64", panel.Architecture);
+            Assert.True(panel.MsiFeatures.SetEquals(new[] { "Core", "Help" }));
+        }
+
+        [Fact]
+        public void MultiSelectionParsesNoInstallationModes()
+        {
+            Assert.Empty(Parse(Driver, selectionMode: ComponentSelectionMode.MULTI_SELECTION).InstallationModes);
+        }
+
+        [Fact]
+        public void ABadMinSupportedOsVersionIsRefused()
+        {
+            Assert.Throws<Exception>(() => Parse(Driver, head: "<MinSupportedOsVersion>ten</MinSupportedOsVersion>"));
         }
 
         #endregion Public Methods
