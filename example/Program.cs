@@ -64,7 +64,8 @@ namespace UWDBootstrapper_Common.Example
             InstalledPackagesSettings settings = new InstalledPackagesSettings(xmlDocumentWrapperProvider.GetXmlDocumentWrapper());
             foreach (string id in definition.InstallationModes.Values.First(mode => mode.Default).Features.Keys)
             {
-                if (definition.SelectableFeatures[id] is SelectableFeatureInf inf)
+                ISelectableFeature feature = definition.SelectableFeatures[id];
+                if (feature is SelectableFeatureInf inf)
                 {
                     // The driver store names each INF it takes oem<N>.inf.
                     settings.InstalledINFPackages[id] = new InstalledInfPackage
@@ -73,7 +74,7 @@ namespace UWDBootstrapper_Common.Example
                         InstalledInfs = inf.Files.Select((file, n) => new InstalledInf { Name = Path.GetFileName(file), PublishedName = $"oem{n}.inf" }).ToList()
                     };
                 }
-                else if (definition.SelectableFeatures[id] is SelectableFeatureMsi)
+                else if (feature is SelectableFeatureMsi)
                 {
                     settings.InstalledMSIPackages[id] = new InstalledPackage { PackageId = id };
                 }
