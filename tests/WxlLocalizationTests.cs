@@ -67,7 +67,7 @@ namespace UWDBootstrapper_Common.Tests
         {
             WxlLocalization localization = Load(locale, "he-il", "ar-sa");
             Assert.Equal(rightToLeft ? FlowDirection.RightToLeft : FlowDirection.LeftToRight, localization.FlowDirection);
-            Assert.Equal(rightToLeft ? MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading : MessageBoxOptions.DefaultDesktopOnly, localization.MessageBoxFlow);
+            Assert.Equal(rightToLeft ? MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading : (MessageBoxOptions)0, localization.MessageBoxFlow);
         }
 
         [Fact]
@@ -84,9 +84,11 @@ namespace UWDBootstrapper_Common.Tests
         {
             WxlStringTable table = new WxlStringTable();
             table.LoadXmlFile(Write("first.wxl", Wxl("<String Id='A'>first A</String><String Id='B' Overridable='no'>first B</String>")));
-            table.LoadXmlFile(Write("second.wxl", Wxl("<String Id='A'>second A</String><String Id='B'>second B</String>")));
+            table.LoadXmlFile(Write("second.wxl", Wxl("<String Id='A'>second A</String><String Id='B'>second B</String><String Id='C'>second C</String>")));
+            table.SetString("B", "set B");
             Assert.Equal("second A", table.GetString("A"));
             Assert.Equal("first B", table.GetString("B"));
+            Assert.Equal("second C", table.GetString("C"));
         }
 
         [Fact]

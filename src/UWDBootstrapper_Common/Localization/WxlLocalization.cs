@@ -110,7 +110,7 @@ namespace UWDBootstrapper_Common.Localization
                 // right to left (ar, he) else left to right
                 string twoLetterTitle = m_currentLcid.Substring(0, 2);
                 return (string.Compare(twoLetterTitle, "ar") == 0 || string.Compare(twoLetterTitle, "he") == 0)
-                    ? (MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading) : MessageBoxOptions.DefaultDesktopOnly;
+                    ? (MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading) : (MessageBoxOptions)0;
             }
         }
 

@@ -44,8 +44,8 @@ namespace UWDBootstrapper_Common.Localization
                 if (IsOverridable(sId)) //if overridable then we should override it!
                 {
                     m_localStrings[sId] = sValue;
-                    return;
                 }
+                return;
             }
             m_localStrings.Add(sId, sValue);
         }
@@ -168,8 +168,8 @@ namespace UWDBootstrapper_Common.Localization
                 if (IsOverridable(sId))
                 {
                     m_localStrings[sId] = sValue;
-                    return;
                 }
+                return;
             }
             m_localStrings.Add(sId, sValue);
         }
