@@ -42,7 +42,7 @@ namespace UWDBootstrapper_Common
             SupportedArchitectures = new List<string>();
 
             IXmlDocumentWrapper xmlDocWrapper = xmlDocumentWrapperProvider.GetXmlDocumentWrapper();
-            xmlDocWrapper.Load(bundleDefXmlFile, 1048576, DtdProcessing.Prohibit);
+            xmlDocWrapper.Load(bundleDefXmlFile, UWDBootstrapperDefs.XML_MAX_CHARACTERS, DtdProcessing.Prohibit);
 
             ParseMinSupportedOS(xmlDocWrapper);
             ParseSupportedArchitectures(xmlDocWrapper);
