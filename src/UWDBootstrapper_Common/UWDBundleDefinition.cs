@@ -414,10 +414,10 @@ namespace UWDBootstrapper_Common
 
         private void ParseSupportedArchitectures(IXmlDocumentWrapper xmlDocWrapper)
         {
-            XmlNode extensionIdsNode = xmlDocWrapper.SelectSingleNode("//UWDBundleDefinition/SupportedArchitectures");
-            if (extensionIdsNode != null)
+            XmlNode supportedArchitecturesNode = xmlDocWrapper.SelectSingleNode("//UWDBundleDefinition/SupportedArchitectures");
+            if (supportedArchitecturesNode != null)
             {
-                XmlNodeList nodes = extensionIdsNode.SelectNodes("Arch");
+                XmlNodeList nodes = supportedArchitecturesNode.SelectNodes("Arch");
                 if (nodes != null)
                 {
                     foreach (XmlNode node in nodes)

@@ -148,10 +148,10 @@ namespace UWDBootstrapper_Common.InstalledPackages
                                 installedInf.Name = nameNode.InnerText;
                             }
 
-                            XmlNode publishedNodeNameNode = inf.SelectSingleNode(".//PublishedName");
-                            if (publishedNodeNameNode != null)
+                            XmlNode publishedNameNode = inf.SelectSingleNode(".//PublishedName");
+                            if (publishedNameNode != null)
                             {
-                                installedInf.PublishedName = publishedNodeNameNode.InnerText;
+                                installedInf.PublishedName = publishedNameNode.InnerText;
                             }
 
                             installedInfPackage.InstalledInfs.Add(installedInf);

@@ -44,9 +44,9 @@ namespace UWDBootstrapper_Common.Localization
             {
                 // which languages are right to left?
                 // right to left (ar, he) else left to right
-                string twoLetterTitle = m_currentLcid?.Substring(0, 2);
-                return (string.Compare(twoLetterTitle, "ar") == 0
-                        || string.Compare(twoLetterTitle, "he") == 0)
+                string twoLetterLcid = m_currentLcid?.Substring(0, 2);
+                return (string.Compare(twoLetterLcid, "ar") == 0
+                        || string.Compare(twoLetterLcid, "he") == 0)
                     ? FlowDirection.RightToLeft
                     : FlowDirection.LeftToRight;
             }
@@ -108,8 +108,8 @@ namespace UWDBootstrapper_Common.Localization
             {
                 // which languages are right to left?
                 // right to left (ar, he) else left to right
-                string twoLetterTitle = m_currentLcid.Substring(0, 2);
-                return (string.Compare(twoLetterTitle, "ar") == 0 || string.Compare(twoLetterTitle, "he") == 0)
+                string twoLetterLcid = m_currentLcid.Substring(0, 2);
+                return (string.Compare(twoLetterLcid, "ar") == 0 || string.Compare(twoLetterLcid, "he") == 0)
                     ? (MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading) : (MessageBoxOptions)0;
             }
         }
@@ -187,19 +187,19 @@ namespace UWDBootstrapper_Common.Localization
             bundleDeclaration.Load(bundleDefinitionXml);
 
             //Check Localization Node
-            XmlNode wixLocalizationNode =
+            XmlNode wxlLocalizationNode =
                 bundleDeclaration.SelectSingleNode("/UWDBundleDefinition/WxlLocalization") ?? throw new ArgumentNullException("wxlLocalizationNode");
 
             //Check Localization Attributes
-            XmlAttribute defaultLcidAttr = wixLocalizationNode?.Attributes["defaultLangId"];
+            XmlAttribute defaultLcidAttr = wxlLocalizationNode?.Attributes["defaultLangId"];
             if (defaultLcidAttr == null)
             {
                 throw new ArgumentNullException("defaultLcidAttr");
             }
             m_defaultLcid = defaultLcidAttr.Value;
-            string defaultWxlFile = wixLocalizationNode?.Attributes["defaultWxlFile"].Value;
+            string defaultWxlFile = wxlLocalizationNode?.Attributes["defaultWxlFile"].Value;
             string extendedWxlFile = null;
-            XmlAttribute extendedWxlFileAttr = wixLocalizationNode?.Attributes["defaultExtendedWxlFile"];
+            XmlAttribute extendedWxlFileAttr = wxlLocalizationNode?.Attributes["defaultExtendedWxlFile"];
             defaultWxlFile = Path.Combine(resourcesPath, defaultWxlFile);
             if (extendedWxlFileAttr != null)
             {
@@ -231,7 +231,7 @@ namespace UWDBootstrapper_Common.Localization
             m_currentLcid = m_defaultLcid;
             m_currentLocale = m_defaultLocale;
 
-            foreach (XmlNode curNode in wixLocalizationNode.ChildNodes)
+            foreach (XmlNode curNode in wxlLocalizationNode.ChildNodes)
             {
                 if (string.Compare(curNode.Name, "Locale", true) == 0)
                 {
