@@ -249,7 +249,7 @@ namespace UWDBootstrapper_Common
             // Determine the feature type
             string selectableFeatureType = featureNode.Attributes["Type"]?.InnerText;
             SelectableFeatureType sfType = SelectableFeatureType.Unknown;
-            foreach (SelectableFeatureType t in (SelectableFeatureType[])Enum.GetValues(typeof(SelectableFeatureType)))
+            foreach (SelectableFeatureType t in Enum.GetValues(typeof(SelectableFeatureType)))
             {
                 if (string.Compare(selectableFeatureType, Enum.GetName(typeof(SelectableFeatureType), t)) == 0)
                 {
@@ -344,7 +344,7 @@ namespace UWDBootstrapper_Common
                     if (selectableFeature is SelectableFeatureInfExtension)
                     {
                         SelectableFeatureInfExtension extension = (selectableFeature as SelectableFeatureInfExtension);
-                        (selectableFeature as SelectableFeatureInfExtension).TargetPath = featureNode.Attributes["TargetPath"]?.InnerText;
+                        extension.TargetPath = featureNode.Attributes["TargetPath"]?.InnerText;
                         file = Path.Combine(extension.TargetPath, file);
                     }
                     else

@@ -138,9 +138,7 @@ namespace UWDBootstrapper_Common.InstalledPackages
                     {
                         foreach (XmlNode inf in infs)
                         {
-                            InstalledInf installedInf = new InstalledInf()
-                            {
-                            };
+                            InstalledInf installedInf = new InstalledInf();
 
                             XmlNode nameNode = inf.SelectSingleNode(".//Name");
                             if (nameNode != null)
